@@ -1,0 +1,40 @@
+using System;
+using System.Data;
+using MySql.Data.MySqlClient;
+
+namespace ApacheLoga.App_Code
+{
+	public class ErrorLog
+	{
+		/// <summary>
+		/// Returns error-log rows from beginDate through endDate, newest first. Any failure gives
+		/// an empty table with no columns rather than an exception.
+		/// </summary>
+		public static DataTable QueryByDate(DateTime beginDate, DateTime endDate)
+		{
+			DataTable ret;
+			// The second argument chooses the start or the end of the day for the bounds, so both
+			// dates count as whole days.
+			string B = UtilClass.GetDateString(beginDate, false);
+			string E = UtilClass.GetDateString(endDate, true);
+
+			string query = "SELECT * FROM error WHERE logdate >= @begin AND logdate <= @end ORDER BY logdate DESC";
+			try
+			{
+				// 接続文字列を取得して、MySqlのインスタンスをオープンする。
+                string connString = UtilClass.GetConnString();
+				MySqlConnection con = new MySqlConnection(connString);
+				con.Open();
+				// 通常のSELECT文を発行してデータテーブルを取得する
+				DataSet ds = MySqlHelper.ExecuteDataset(con, query, new MySqlParameter("@begin", B), new MySqlParameter("@end", E));
+				ret = ds.Tables[0];
+				con.Close();
+			}
+			catch(Exception)
+			{
+				ret = new DataTable();
+			}
+			return ret;
+		}
+	}
+}
