@@ -131,11 +131,10 @@ namespace ApacheLoga {
         /// </summary>
         private void QueryDirRanking(DateTime current) {
             string sql;
-            // The window runs from 7 days before current up to current, compared as
-            // culture-formatted short date strings. The end date is midnight, so most of the end
-            // day falls outside the window.
+            // The window runs from 7 days before current through the end of current, so the
+            // current day is counted.
             string begin = current.AddDays(-7).ToShortDateString();
-            string end = current.ToShortDateString();
+            string end = UtilClass.GetDateString(current, true);
 
             Labels = dirs;
             Values = new int[dirs.Length];

@@ -29,9 +29,8 @@ namespace ApacheLoga.App_Code {
         public static string[] TableList {
             get {
                 List<string> aList = new List<string>();
-                // This pattern is not anchored, so any name containing "v_" is excluded, not just
-                // names starting with it.
-                Regex rx = new Regex(@"v_.+");          // 正規表現でV_***を除外
+                // Only names starting with "v_" are excluded.
+                Regex rx = new Regex(@"^v_.+");          // 正規表現でV_***を除外
                 try {
                     string connString = UtilClass.GetConnString();
                     // Any failure yields an empty list, and callers then treat every table as not

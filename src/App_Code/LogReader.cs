@@ -122,6 +122,8 @@ namespace ApacheLoga.App_Code {
                 // Token 10 is the quoted referer, and both quotes are removed. This relies on the
                 // referer having no whitespace.
                 command.Parameters.AddWithValue("@referer", s[10].Substring(1, s[10].Length - 2));
+            } else {
+                sb.Append(",NULL");
             }
 
             if (logType == CustomLog.Agent || logType == CustomLog.Combined) {
@@ -131,6 +133,8 @@ namespace ApacheLoga.App_Code {
                 string[] ss = rx.Split(line);
                 sb.Append(",@agent");
                 command.Parameters.AddWithValue("@agent", GetClientName(ss[ss.Length - 2]) + " (" + ss[ss.Length - 2] + ")");
+            } else {
+                sb.Append(",NULL");
             }
             sb.Append(")");
             command.CommandText = sb.ToString();
@@ -213,10 +217,9 @@ namespace ApacheLoga.App_Code {
 
             // エラーログの読み込み
             using (StreamReader sr = new StreamReader(filename)) {
-                // Count2 is incremented once per file, not once per line.
-                Count2++;
                 string line;
                 while ((line = sr.ReadLine()) != null) {
+                    Count2++;
                     Count1 += AddNewError(cmd, line);
                 }
             }

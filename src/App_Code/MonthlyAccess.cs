@@ -26,21 +26,19 @@ namespace ApacheLoga.App_Code
                 MySqlConnection con = new MySqlConnection(connString);
                 con.Open();
 
-                // Stepping from begin, not from the first of its month, can skip a month:
-                // AddMonths from the 31st clamps to a shorter month's last day and stays on that
-                // day. The loop also stops once that day passes end, so a final month can be left
-                // out, e.g. begin Jan 20 and end Feb 10.
-                DateTime month = begin;
+                // Steps from the first of begin's month, so every month from begin through end is
+                // counted, e.g. begin Jan 20 and end Feb 10 counts January and February.
+                DateTime month = new DateTime(begin.Year, begin.Month, 1);
                 System.Globalization.GregorianCalendar cal = new System.Globalization.GregorianCalendar();
                 while (month <= end)
                 {
                     DateTime beginDay = new DateTime(month.Year, month.Month, 1);
-                    // The upper bound is the last day 23:59:59, compared with a strict less-than,
-                    // so the month's final second is excluded. GetDaysInMonth handles leap years,
+                    // The upper bound is the last day 23:59:59, compared with less-than-or-equal,
+                    // so the month's final second is included. GetDaysInMonth handles leap years,
                     // e.g. 29 for February 2024.
                     DateTime endDay = new DateTime(month.Year, month.Month, cal.GetDaysInMonth(beginDay.Year, beginDay.Month), 23, 59, 59);
 
-                    string query = "SELECT COUNT(*) FROM access WHERE jst>=@begin AND jst<@end";
+                    string query = "SELECT COUNT(*) FROM access WHERE jst>=@begin AND jst<=@end";
                     long cnt = (long)MySqlHelper.ExecuteScalar(con, query, new MySqlParameter("@begin", beginDay), new MySqlParameter("@end", endDay));
                     // Add throws on a duplicate month, so Compute works once per instance.
                     counts.Add(beginDay, (int)cnt);

@@ -76,10 +76,12 @@ namespace ApacheLoga.App_Code
 					// 新規作成の場合
 					if(retry)
 					{
-						// The drops run inside the apache database, so it is selected first. The
-						// later append adds the same database setting a second time.
+						// The drops run inside the apache database, so it is selected first and
+						// unselected again before the database is created anew.
+						string serverConnString = connString;
 						connString += ";database=apache";
 						DeleteDb();
+						connString = serverConnString;
 						writer.WriteLine("Deleted old database.");
 					}
 					// CREATE DATABASE fails if apache already exists, so a non-retry run only

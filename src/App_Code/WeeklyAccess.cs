@@ -39,11 +39,11 @@ namespace ApacheLoga.App_Code
                 while (startDay < end)
                 {
                     DateTime endDay = startDay.AddDays(6);
-                    // The upper bound is Saturday 23:59:59 with a strict less-than, so rows in
-                    // that last second are not counted in any week.
+                    // The upper bound is Saturday 23:59:59 with less-than-or-equal, so rows in
+                    // that last second are counted in their week.
                     endDay = new DateTime(endDay.Year, endDay.Month, endDay.Day, 23, 59, 59);
 
-					string query = "SELECT COUNT(*) FROM access WHERE jst>=@begin AND jst<@end";
+					string query = "SELECT COUNT(*) FROM access WHERE jst>=@begin AND jst<=@end";
                     long cnt = (long)MySqlHelper.ExecuteScalar(con, query, new MySqlParameter("@begin", startDay), new MySqlParameter("@end", endDay));
                     // Dictionary.Add throws on a duplicate key, so calling Compute twice on one
                     // instance fails and returns false with Message set.
