@@ -33,7 +33,7 @@ namespace ApacheLoga.Tests
         }
 
         /// <summary>
-        /// メニューのハンドラを呼び、次に開くダイアログ T に answer で入力して OK を押し、バックグラウンドの処理の終わりを待つ
+        /// メニューのハンドラを呼び、次に開くダイアログ T に answer で入力して OK ボタンを押し、バックグラウンドの処理の終わりを待つ
         /// </summary>
         public static void Run<T>(Form1 form, string handler, Action<T> answer) where T : Form
         {
@@ -47,7 +47,7 @@ namespace ApacheLoga.Tests
                     {
                         timer.Stop();
                         answer((T)f);
-                        f.DialogResult = DialogResult.OK;
+                        f.AcceptButton.PerformClick();
                         break;
                     }
                 }
