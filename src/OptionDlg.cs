@@ -121,21 +121,21 @@ namespace ApacheLoga
             // label4
             // 
             this.label4.AutoSize = true;
-            this.label4.Location = new System.Drawing.Point(250, 140);
+            this.label4.Location = new System.Drawing.Point(236, 140);
             this.label4.Name = "label4";
             this.label4.Text = "キーワードの文字コード";
             // 
             // label5
             // 
             this.label5.AutoSize = true;
-            this.label5.Location = new System.Drawing.Point(250, 168);
+            this.label5.Location = new System.Drawing.Point(236, 168);
             this.label5.Name = "label5";
             this.label5.Text = "自サイトのURL";
             // 
             // label6
             // 
             this.label6.AutoSize = true;
-            this.label6.Location = new System.Drawing.Point(250, 196);
+            this.label6.Location = new System.Drawing.Point(236, 196);
             this.label6.Name = "label6";
             this.label6.Text = "ログ形式";
             // 
@@ -216,16 +216,16 @@ namespace ApacheLoga
             "UTF-8",
             "Shift_JIS",
             "EUC-JP"});
-            this.comboEncoding.Location = new System.Drawing.Point(372, 136);
+            this.comboEncoding.Location = new System.Drawing.Point(380, 136);
             this.comboEncoding.Name = "comboEncoding";
-            this.comboEncoding.Size = new System.Drawing.Size(120, 20);
+            this.comboEncoding.Size = new System.Drawing.Size(112, 20);
             this.comboEncoding.TabIndex = 8;
             // 
             // textSelfUrl
             // 
-            this.textSelfUrl.Location = new System.Drawing.Point(372, 164);
+            this.textSelfUrl.Location = new System.Drawing.Point(380, 164);
             this.textSelfUrl.Name = "textSelfUrl";
-            this.textSelfUrl.Size = new System.Drawing.Size(120, 19);
+            this.textSelfUrl.Size = new System.Drawing.Size(112, 19);
             this.textSelfUrl.TabIndex = 9;
             // 
             // comboLogType
@@ -236,9 +236,9 @@ namespace ApacheLoga
             "Referer",
             "Agent",
             "Combined"});
-            this.comboLogType.Location = new System.Drawing.Point(372, 192);
+            this.comboLogType.Location = new System.Drawing.Point(380, 192);
             this.comboLogType.Name = "comboLogType";
-            this.comboLogType.Size = new System.Drawing.Size(120, 20);
+            this.comboLogType.Size = new System.Drawing.Size(112, 20);
             this.comboLogType.TabIndex = 10;
             // 
             // BtnOK

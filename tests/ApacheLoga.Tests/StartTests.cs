@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.IO;
+using System.Reflection;
 using System.Windows.Forms;
 using MySql.Data.MySqlClient;
 using ApacheLoga.App_Code;
@@ -11,26 +12,50 @@ namespace ApacheLoga.Tests
     public class StartTests
     {
         [Fact]
-        public void FirstStartSetupCreatesTheDatabaseThatOptionsLoad()
+        public void SetupRefusesAnExistingDatabaseUnlessAskedToRecreateIt()
+        {
+            TestDb.Reset();
+            TestDb.AddAccess("2007-03-01 10:00:00");
+            Setup setup = new Setup(TestDb.User, TestDb.Password);
+            Assert.False(setup.InitDb(false));
+            Assert.NotEqual("", setup.ErrorMessage);
+            setup = new Setup(TestDb.User, TestDb.Password);
+            Assert.True(setup.InitDb(true), setup.ErrorMessage);
+            Assert.Equal(0, TestDb.Count("SELECT COUNT(*) FROM access"));
+            string[] log = File.ReadAllLines(Path.Combine(Application.StartupPath, "install.log"));
+            Assert.Equal("Deleted old database.", log[0]);
+            Assert.Equal("Setup succeeded.", log[log.Length - 1]);
+        }
+
+        private static Form1 Start()
+        {
+            Form1 form = new Form1();
+            form.Show();
+            return form;
+        }
+
+        [Fact]
+        public void FirstStartWithoutInstallLogRunsTheSetupDialog()
         {
             TestDb.Reset();
             MySqlHelper.ExecuteNonQuery(UtilClass.GetConnString(), "DROP DATABASE apache");
-            Setup setup = new Setup(TestDb.User, TestDb.Password);
-            Assert.True(setup.InitDb(false), setup.ErrorMessage);
+            File.Delete(Path.Combine(Application.StartupPath, "install.log"));
+            Form1 form = null;
+            UI.Answer<SetupDlg>(dlg =>
+            {
+                UI.Set(dlg, "textUserID", TestDb.User);
+                UI.Set(dlg, "textPassword", TestDb.Password);
+            }, () => form = Start());
             string[] log = File.ReadAllLines(Path.Combine(Application.StartupPath, "install.log"));
             Assert.Equal("Setup succeeded.", log[log.Length - 1]);
+            Assert.Equal("server=localhost;userid=apacheloga;password=apacheloga;database=apache", UtilClass.GetConnString());
 
             AppOptions options = new AppOptions();
             Assert.Equal(new string[] { "Googlebot", "msnbot", "Yahoo! Slurp" }, options.robotID.ToArray());
             Assert.Equal(CustomLog.Combined, options.logType);
             Assert.Equal("www", options.selfUrl);
             Assert.True(options.refererNotSelf);
-
-            // 既にあるデータベースは作り直すときだけ作れる
-            Setup again = new Setup(TestDb.User, TestDb.Password);
-            Assert.False(again.InitDb(false));
-            Assert.NotEqual("", again.ErrorMessage);
-            Assert.True(new Setup(TestDb.User, TestDb.Password).InitDb(true));
+            form.Close();
         }
 
         [Fact]
@@ -39,9 +64,20 @@ namespace ApacheLoga.Tests
             UI.OpenMain().Close();
             try
             {
+                // 設定ファイルの接続文字列に userid= がなければ、ユーザを尋ねて記憶する
+                typeof(UtilClass).GetField("connString", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, "server=localhost;database=apache");
+                Form1 asked = null;
+                UI.Answer<DbLoginDlg>(dlg =>
+                {
+                    UI.Set(dlg, "textUserID", TestDb.User);
+                    UI.Set(dlg, "textPassword", TestDb.Password);
+                }, () => asked = Start());
+                Assert.Equal("初期化完了", asked.StatusLabel);
+                Assert.Equal("server=localhost;userid=apacheloga;password=apacheloga;database=apache", UtilClass.GetConnString());
+                asked.Close();
+
                 UtilClass.CreateConnString("localhost", TestDb.User, "wrong");
-                Form1 form = new Form1();
-                form.Show();
+                Form1 form = Start();
                 Assert.Contains("接続文字列 = server=localhost;userid=apacheloga;password=wrong;database=apache", form.StatusLabel);
                 form.Close();
             }

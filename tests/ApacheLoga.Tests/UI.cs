@@ -37,24 +37,41 @@ namespace ApacheLoga.Tests
         /// </summary>
         public static void Run<T>(Form1 form, string handler, Action<T> answer) where T : Form
         {
+            Answer(answer, () =>
+            {
+                Call(form, handler, form, EventArgs.Empty);
+                WaitIdle(form);
+            });
+        }
+
+        /// <summary>
+        /// run の間に開くダイアログ T に answer で入力して OK ボタンを押す。そのあとに開くメッセージボックスは OK で閉じる。
+        /// </summary>
+        public static void Answer<T>(Action<T> answer, Action run) where T : Form
+        {
+            bool answered = false;
             System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
             timer.Interval = 50;
             timer.Tick += delegate
             {
                 foreach (Form f in Application.OpenForms)
                 {
-                    if (f is T && f.Visible)
+                    if (!answered && f is T && f.Visible)
                     {
-                        timer.Stop();
+                        answered = true;
                         answer((T)f);
                         f.AcceptButton.PerformClick();
+                        break;
+                    }
+                    if (answered && f.Modal && f.GetType().Name.Contains("MessageBox"))
+                    {
+                        f.DialogResult = DialogResult.OK;
                         break;
                     }
                 }
             };
             timer.Start();
-            Call(form, handler, form, EventArgs.Empty);
-            WaitIdle(form);
+            run();
             timer.Stop();
         }
 
