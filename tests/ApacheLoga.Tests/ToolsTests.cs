@@ -119,6 +119,9 @@ namespace ApacheLoga.Tests
             TestDb.AddAccess("2007-01-31 23:59:59");
             TestDb.AddAccess("2007-02-01 00:00:00");
             TestDb.AddAccess("2007-02-20 10:00:00");
+            // 開始が終了より後なら集計しない
+            Summarize(form, true, new DateTime(2007, 2, 10), new DateTime(2007, 1, 20));
+            Assert.Equal("初期化完了", form.StatusLabel);
             Summarize(form, true, new DateTime(2007, 1, 20), new DateTime(2007, 2, 10));
             Assert.Equal("月単位の集計を終了しました。", form.StatusLabel);
             Assert.Equal(1, TestDb.Count("SELECT access FROM monthly WHERE month='2007-01-01'"));
