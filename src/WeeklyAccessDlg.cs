@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using MySql.Data.MySqlClient;
 using ApacheLoga.App_Code;
 
@@ -19,17 +20,16 @@ namespace ApacheLoga
         {
             labels = new string[0];
             values = new int[0];
-            object oldest = MySqlHelper.ExecuteScalar(UtilClass.GetConnString(), "SELECT MIN(jst) FROM access");
-            if (oldest is DBNull)
+            DataRow range = MySqlHelper.ExecuteDataRow(UtilClass.GetConnString(), "SELECT MIN(jst), MAX(jst) FROM access");
+            if (range[0] is DBNull)
             {
                 return;
             }
-            object newest = MySqlHelper.ExecuteScalar(UtilClass.GetConnString(), "SELECT MAX(jst) FROM access");
             // 最古のアクセスを含む週の日曜日から数える
-            DateTime begin = ((DateTime)oldest).Date;
+            DateTime begin = ((DateTime)range[0]).Date;
             begin = begin.AddDays(-(int)begin.DayOfWeek);
             WeeklyAccess wa = new WeeklyAccess();
-            if (!wa.Compute(begin, (DateTime)newest))
+            if (!wa.Compute(begin, (DateTime)range[1]))
             {
                 throw new Exception(wa.Message);
             }
