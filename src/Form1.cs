@@ -117,6 +117,7 @@ namespace ApacheLoga
                         if (dlg2.ShowDialog() == DialogResult.OK)
                         {
                             connString = UtilClass.CreateConnString("localhost", dlg2.UserID, dlg2.Password);
+                            Options = new AppOptions();     // 記憶した接続文字列でオプションを読み直す
                             StatusLabel = "ユーザIDとパスワードを記憶しました。";
                         }
                         else
@@ -153,6 +154,7 @@ namespace ApacheLoga
                     if (setup.InitDb(dlg.Retry))
                         {
                             connString = UtilClass.CreateConnString("localhost", UserID, Password);
+                            Options = new AppOptions();     // 作成したデータベースのオプションを読む
                             MessageBox.Show("データベースを作成しました。", "成功", MessageBoxButtons.OK, MessageBoxIcon.Information);
                         }
                         else

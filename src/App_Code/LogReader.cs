@@ -304,10 +304,14 @@ namespace ApacheLoga.App_Code {
                     string[] dd = ss[2].Split(' ');                // [client IPアドレス
                     IpAddress = dd[2];
                     message = ss[3].Substring(1, ss[3].Length - 1);
-                    // A lookup failure throws into the catch below, which blanks every output, so
-                    // the whole line is treated as unparsable.
-                    IPHostEntry hoste = Dns.GetHostEntry(IpAddress);
-                    hostName = hoste.HostName;
+                    // On lookup failure the host name is "Unknown", as in AddNew, and the line is kept.
+                    hostName = "Unknown";
+                    try {
+                        IPHostEntry hoste = Dns.GetHostEntry(IpAddress);
+                        hostName = hoste.HostName;
+                    } catch (System.ArgumentException) {
+                    } catch (System.Net.Sockets.SocketException) {
+                    }
                 } else {
                     IpAddress = "-";
                     hostName = "";

@@ -72,17 +72,21 @@ namespace ApacheLoga.Tests
         }
 
         [Fact]
-        public void ErrorLogLinesWithAndWithoutClientBecomeRows()
+        public void ErrorLogLinesWithAndWithoutClientOrItsNameBecomeRows()
         {
             TestDb.Reset();
             LogReader reader = new LogReader();
-            Assert.Equal(2, reader.ReadError(TestDb.Data("error.log")));
-            Assert.Equal(3, reader.LineCount);
+            Assert.Equal(3, reader.ReadError(TestDb.Data("error.log")));
+            Assert.Equal(4, reader.LineCount);
 
             DataRow row = Row("SELECT * FROM error WHERE status='error'");
             Assert.Equal(new DateTime(2007, 3, 1, 2, 3, 44), row["logdate"]);
             Assert.Equal("127.0.0.1", row["ipaddress"]);
             Assert.Equal("File does not exist: /var/www/favicon.ico", row["message"]);
+            // 名前を引けないクライアントの行も Unknown として残す
+            row = Row("SELECT * FROM error WHERE ipaddress='nohost.invalid'");
+            Assert.Equal("Unknown", row["hostname"]);
+            Assert.Equal(new DateTime(2007, 3, 1, 2, 5, 0), row["logdate"]);
             row = Row("SELECT * FROM error WHERE status='notice'");
             Assert.Equal("-", row["ipaddress"]);
             Assert.Equal("Apache/2.2.3 configured -- resuming normal operations", row["message"]);

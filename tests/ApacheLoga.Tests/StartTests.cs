@@ -1,4 +1,5 @@
 using System;
+using System.Data;
 using System.Drawing;
 using System.IO;
 using System.Reflection;
@@ -34,6 +35,16 @@ namespace ApacheLoga.Tests
             return form;
         }
 
+        /// <summary>
+        /// 3日間のログの列数：オプションの OptionsImportant が有効なら主な5列だけ
+        /// </summary>
+        private static int ThreeDayColumns(Form1 form)
+        {
+            UI.Call(form, "mnuThreeDay_Click", form, EventArgs.Empty);
+            UI.WaitIdle(form);
+            return ((DataTable)UI.Find<DataGridView>(form, "dataGridView1").DataSource).Columns.Count;
+        }
+
         [Fact]
         public void FirstStartWithoutInstallLogRunsTheSetupDialog()
         {
@@ -55,6 +66,8 @@ namespace ApacheLoga.Tests
             Assert.Equal(CustomLog.Combined, options.logType);
             Assert.Equal("www", options.selfUrl);
             Assert.True(options.refererNotSelf);
+            // 同じ実行中から、セットアップが保存したオプションを使う
+            Assert.Equal(5, ThreeDayColumns(form));
             form.Close();
         }
 
@@ -73,6 +86,7 @@ namespace ApacheLoga.Tests
                     UI.Set(dlg, "textPassword", TestDb.Password);
                 }, () => asked = Start());
                 Assert.Equal("初期化完了", asked.StatusLabel);
+                Assert.Equal(5, ThreeDayColumns(asked));
                 Assert.Equal("server=localhost;userid=apacheloga;password=apacheloga;database=apache", UtilClass.GetConnString());
                 asked.Close();
 
