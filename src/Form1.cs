@@ -904,8 +904,8 @@ namespace ApacheLoga
             }
         }
         /// <summary>
-        /// Runs on the UI thread, so a long statement freezes the window. Only MySqlException is
-        /// caught, and the status shows the affected-row count that ExecuteNonQuery returns.
+        /// Runs on the UI thread, so a long statement freezes the window. Any exception's text is
+        /// shown in the status, else the affected-row count that ExecuteNonQuery returns.
         /// </summary>
         void ExecSQL(string sql)
         {
@@ -921,7 +921,7 @@ namespace ApacheLoga
                 myconn.Close();
                 StatusLabel = "コマンドを実行しました。影響を受けた行数=" + n;
             }
-            catch (MySqlException ex)
+            catch (Exception ex)
             {
                 StatusLabel = ex.Message;
             }

@@ -34,19 +34,19 @@ namespace ApacheLoga
             // 
             // radioMonthly
             // 
-            this.radioMonthly.AutoSize = true;
             this.radioMonthly.Checked = true;
             this.radioMonthly.Location = new System.Drawing.Point(78, 68);
             this.radioMonthly.Name = "radioMonthly";
+            this.radioMonthly.Size = new System.Drawing.Size(76, 16);
             this.radioMonthly.TabIndex = 2;
             this.radioMonthly.TabStop = true;
             this.radioMonthly.Text = "月単位";
             // 
             // radioWeekly
             // 
-            this.radioWeekly.AutoSize = true;
             this.radioWeekly.Location = new System.Drawing.Point(160, 68);
             this.radioWeekly.Name = "radioWeekly";
+            this.radioWeekly.Size = new System.Drawing.Size(76, 16);
             this.radioWeekly.TabIndex = 3;
             this.radioWeekly.Text = "週単位";
             // 

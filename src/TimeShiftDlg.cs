@@ -22,7 +22,16 @@ namespace ApacheLoga
         /// </summary>
         public int Hours
         {
-            get { return (int)numericHours.Value; }
+            get
+            {
+                // Mono の NumericUpDown は入力した文字をまだ Value にしていないことがあるので、表示している値を使う
+                decimal hours;
+                if (decimal.TryParse(numericHours.Text, out hours))
+                {
+                    numericHours.Value = Math.Max(numericHours.Minimum, Math.Min(numericHours.Maximum, hours));
+                }
+                return (int)numericHours.Value;
+            }
         }
 
         /// <summary>

@@ -96,7 +96,7 @@ namespace ApacheLoga.App_Code {
             // SQLs
             string sql0 = "SELECT * FROM access WHERE jst >= @start AND jst <= @fini ORDER BY jst DESC";
             // The column layout mirrors the access table because rows are copied positionally.
-            string sql1 = "CREATE TABLE " + QuoteName(tableName) + " (number bigint primary key,iaddress char(16) not null,hostname varchar(100),jst datetime,method char(6),directory varchar(150),protocol char(10),status int,bytes int,referer varchar(150),agent varchar(150))";
+            string sql1 = "CREATE TABLE " + QuoteName(tableName) + " (number bigint primary key,iaddress char(16) not null,hostname varchar(100),jst datetime,method char(6),directory varchar(150),protocol char(10),status int,bytes int,referer varchar(250),agent varchar(150))";
             string sql2 = "DELETE FROM " + QuoteName(tableName);
             string sql3 = "DELETE FROM access WHERE jst >= @start AND jst <= @fini";
 

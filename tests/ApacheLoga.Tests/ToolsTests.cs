@@ -47,7 +47,8 @@ namespace ApacheLoga.Tests
         {
             Form1 form = UI.OpenMain();
             TestDb.Exec("DROP TABLE IF EXISTS nov_2007");
-            TestDb.AddAccess("2007-11-01 00:00:00", directory: "/first.html");
+            // access と同じく 250 文字までの参照元を保存する
+            TestDb.AddAccess("2007-11-01 00:00:00", directory: "/first.html", referer: "http://www.example.com/" + new string('a', 177));
             TestDb.AddAccess("2007-11-01 23:59:59", directory: "/second.html");
             TestDb.AddAccess("2007-11-02 12:00:00", directory: "/third.html");
 
@@ -166,7 +167,7 @@ namespace ApacheLoga.Tests
         }
 
         [Fact]
-        public void SqlInputRunsTheStatementOrShowsTheServerError()
+        public void SqlInputRunsTheStatementOrShowsItsError()
         {
             Form1 form = UI.OpenMain();
             TestDb.AddAccess("2007-03-01 10:00:00");
@@ -175,6 +176,8 @@ namespace ApacheLoga.Tests
             Assert.Equal("コマンドを実行しました。影響を受けた行数=2", form.StatusLabel);
             UI.Run<SQLExecDlg>(form, "menuSQLInput_Click", dlg => UI.Set(dlg, "textSQL", "DELETE FROM nothing"));
             Assert.Contains("nothing", form.StatusLabel);
+            UI.Run<SQLExecDlg>(form, "menuSQLInput_Click", dlg => UI.Set(dlg, "textSQL", ""));
+            Assert.Contains("CommandText", form.StatusLabel);
             form.Close();
         }
 
