@@ -131,9 +131,9 @@ namespace ApacheLoga {
         /// </summary>
         private void QueryDirRanking(DateTime current) {
             string sql;
-            // The window runs from 7 days before current through the end of current, so the
-            // current day is counted.
-            string begin = current.AddDays(-7).ToShortDateString();
+            // The window is the seven days that end with current, through the end of current, so
+            // the current day is counted and neighbouring weeks do not overlap.
+            string begin = current.AddDays(-6).ToShortDateString();
             string end = UtilClass.GetDateString(current, true);
 
             Labels = dirs;

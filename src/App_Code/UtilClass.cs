@@ -104,14 +104,15 @@ namespace ApacheLoga.App_Code
         }
 
         /// <summary>
-        /// ラベルと値の組を XML 文書にする
+        /// ラベルと値の組を XML 文書にする（呼び出し元が UTF-8 で保存するので、宣言も UTF-8）
         /// </summary>
         public static string GetXmlText(string[] labels, int[] values)
         {
-            StringBuilder sb = new StringBuilder();
+            MemoryStream ms = new MemoryStream();
             XmlWriterSettings settings = new XmlWriterSettings();
             settings.Indent = true;
-            using (XmlWriter writer = XmlWriter.Create(sb, settings))
+            settings.Encoding = new UTF8Encoding(false);
+            using (XmlWriter writer = XmlWriter.Create(ms, settings))
             {
                 writer.WriteStartDocument();
                 writer.WriteStartElement("root");
@@ -125,7 +126,7 @@ namespace ApacheLoga.App_Code
                 writer.WriteEndElement();
                 writer.WriteEndDocument();
             }
-            return sb.ToString();
+            return Encoding.UTF8.GetString(ms.ToArray());
         }
     }
 }

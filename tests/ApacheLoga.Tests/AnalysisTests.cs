@@ -1,4 +1,6 @@
 using System;
+using System.IO;
+using System.Xml;
 using System.Web;
 using System.Text;
 using System.Windows.Forms;
@@ -143,19 +145,27 @@ namespace ApacheLoga.Tests
         }
 
         [Fact]
-        public void DirectoryRankingCountsTheWeekThroughTheEndOfToday()
+        public void DirectoryRankingCountsTheSevenDaysThroughTheEndOfTodayAndSavesLoadableXml()
         {
             Form1 form = UI.OpenMain();
             TestDb.AddAccess(UtilClass.GetDateString(DateTime.Today, true), directory: "/index.html");
-            TestDb.AddAccess(UtilClass.GetDateString(DateTime.Today.AddDays(-7), false), directory: "/index.html");
-            TestDb.AddAccess(UtilClass.GetDateString(DateTime.Today.AddDays(-8), true), directory: "/index.html");
+            TestDb.AddAccess(UtilClass.GetDateString(DateTime.Today.AddDays(-6), false), directory: "/index.html");
+            TestDb.AddAccess(UtilClass.GetDateString(DateTime.Today.AddDays(-7), true), directory: "/index.html");
             DirectoryRankingDlg window = OpenWindow<DirectoryRankingDlg>(form, "menuUserDirectory_Click");
             HorBarChart chart = UI.Find<HorBarChart>(window, "horBarChart1");
             Assert.Equal(new string[] { "index.html" }, chart.Labels);
             Assert.Equal(new int[] { 2 }, chart.Values);
-            string xml = UtilClass.GetXmlText(chart.Labels, chart.Values);
-            Assert.Contains("<label>index.html</label>", xml);
-            Assert.Contains("<value>2</value>", xml);
+
+            // XMLファイルとして保存するときと同じく StreamWriter で書いたファイルを読み込める
+            string path = Path.Combine(Path.GetTempPath(), "apacheloga-ranking.xml");
+            using (StreamWriter sw = new StreamWriter(path))
+            {
+                sw.Write(UtilClass.GetXmlText(chart.Labels, chart.Values));
+            }
+            XmlDocument doc = new XmlDocument();
+            doc.Load(path);
+            Assert.Equal("index.html", doc.SelectSingleNode("/root/item/label").InnerText);
+            Assert.Equal("2", doc.SelectSingleNode("/root/item/value").InnerText);
             window.Close();
             form.Close();
         }
