@@ -304,7 +304,8 @@ namespace ApacheLoga.App_Code {
                     string[] dd = ss[2].Split(' ');                // [client IPアドレス
                     IpAddress = dd[2];
                     message = ss[3].Substring(1, ss[3].Length - 1);
-                    // On lookup failure the host name is "Unknown", as in AddNew, and the line is kept.
+                    // On lookup failure the host name is "Unknown", as in AddNew, and the line is
+                    // kept.
                     hostName = "Unknown";
                     try {
                         IPHostEntry hoste = Dns.GetHostEntry(IpAddress);
