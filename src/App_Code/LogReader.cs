@@ -83,15 +83,7 @@ namespace ApacheLoga.App_Code {
             sb.Append(hashcode.ToString() + ",");
             sb.Append("@iaddress,");                        // 追加: 20070324
             command.Parameters.AddWithValue("@iaddress", s[0]);
-            string hostname = "Unknown";
-            try {
-                // A reverse DNS lookup runs for every line, which makes each insert wait on the
-                // network. On lookup failure the host name stays "Unknown".
-                IPHostEntry hoste = Dns.GetHostEntry(s[0]);
-                hostname = hoste.HostName;
-            } catch (System.ArgumentException) {
-            } catch (System.Net.Sockets.SocketException) {
-            }
+            string hostname = GetHostName(s[0]);
 
             sb.Append("@hostname,");                        // 追加: 20070324
             command.Parameters.AddWithValue("@hostname", hostname);
@@ -147,6 +139,20 @@ namespace ApacheLoga.App_Code {
             }
             return n;
 
+        }
+
+        // 逆引きしたホスト名
+        internal string GetHostName(string address) {
+            string hostname = "Unknown";
+            try {
+                // A reverse DNS lookup runs for every line, which makes each insert wait on the
+                // network. On lookup failure the host name stays "Unknown".
+                IPHostEntry hoste = Dns.GetHostEntry(address);
+                hostname = hoste.HostName;
+            } catch (System.ArgumentException) {
+            } catch (System.Net.Sockets.SocketException) {
+            }
+            return hostname;
         }
 
         // T1, タイムスタンプ20027/3/1 2:3:44
@@ -304,15 +310,8 @@ namespace ApacheLoga.App_Code {
                     string[] dd = ss[2].Split(' ');                // [client IPアドレス
                     IpAddress = dd[2];
                     message = ss[3].Substring(1, ss[3].Length - 1);
-                    // On lookup failure the host name is "Unknown", as in AddNew, and the line is
-                    // kept.
-                    hostName = "Unknown";
-                    try {
-                        IPHostEntry hoste = Dns.GetHostEntry(IpAddress);
-                        hostName = hoste.HostName;
-                    } catch (System.ArgumentException) {
-                    } catch (System.Net.Sockets.SocketException) {
-                    }
+                    // A failed lookup gives "Unknown", as in AddNew, and the line is kept.
+                    hostName = GetHostName(IpAddress);
                 } else {
                     IpAddress = "-";
                     hostName = "";
