@@ -95,6 +95,7 @@ namespace ApacheLoga.Tests
         [Fact]
         public void TimeStampIsShiftedFromItsZoneToJst()
         {
+            TestDb.Reset();
             LogReader reader = new LogReader();
             Assert.Equal(string.Format("{0:G}", new DateTime(2007, 3, 1, 16, 3, 44)), reader.GetTimeStamp("[01/Mar/2007:02:03:44", "-0500]"));
         }
@@ -107,6 +108,7 @@ namespace ApacheLoga.Tests
         [InlineData("Wget/1.10.2", "?")]
         public void ClientNameIsTheFirstKnownBrowser(string agent, string client)
         {
+            TestDb.Reset();
             Assert.Equal(client, new LogReader().GetClientName(agent));
         }
 
