@@ -19,8 +19,8 @@ namespace ApacheLoga {
 		private System.Windows.Forms.Button BtnPrev;
         private HorBarChart horBarChart1;
         /// <summary>
-        /// The directory search strings. The same array object becomes Labels and is reordered in
-        /// place by the sort, so the order the caller passed in is changed as well.
+        /// The directory search strings. Labels is a copy, so the sort leaves the order the caller
+        /// passed in unchanged.
         /// </summary>
         private string[] dirs;
         private DateTime current;
@@ -50,8 +50,8 @@ namespace ApacheLoga {
             timer1.Start();
             current = DateTime.Today;               // 基準日初期化
             SetViewStyle(true);
-            // The Prev and Next buttons stay enabled while a query runs. Calling RunWorkerAsync
-            // while the worker is busy throws InvalidOperationException.
+            // SetViewStyle disables the Prev and Next buttons while a query runs, because calling
+            // RunWorkerAsync while the worker is busy throws InvalidOperationException.
             backgroundWorker1.RunWorkerAsync();     // 別スレッドで動作
             label1.Text = "集計中です。しばらくお待ちください。";
         }
@@ -86,10 +86,14 @@ namespace ApacheLoga {
             // This runs on the worker thread and writes Labels, Values and errorMessage directly.
             // These are read only in RunWorkerCompleted, after the work has finished.
             QueryDirRanking(current);
+            e.Cancel = backgroundWorker1.CancellationPending;
         }
 
         // 別スレッドが終了した場合
         private void backgroundWorker1_RunWorkerCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e) {
+            if (e.Cancelled) {
+                return;                             // 画面は閉じられた
+            }
             try {
                 // Labels and Values are null if the dialog completes before any query has run. The
                 // catch below shows any such exception in the label.
@@ -136,13 +140,14 @@ namespace ApacheLoga {
             string begin = current.AddDays(-6).ToShortDateString();
             string end = UtilClass.GetDateString(current, true);
 
-            Labels = dirs;
+            Labels = (string[])dirs.Clone();
             Values = new int[dirs.Length];
             Array.Clear(Values, 0, Values.Length);
 
+            MySqlConnection conn = null;
             try {
                 string connString = UtilClass.GetConnString();
-                MySqlConnection conn = new MySqlConnection(connString);
+                conn = new MySqlConnection(connString);
                 conn.Open();
                 sql = "SELECT directory FROM access WHERE jst >= @begin AND jst <= @end";
                 DataSet ds = MySqlHelper.ExecuteDataset(conn, sql,
@@ -176,6 +181,7 @@ namespace ApacheLoga {
 
             } catch (Exception ex) {
                 errorMessage = ex.Message;
+                if (conn != null) conn.Close();
             }
 
         }                               // ~QueryDirRanking
@@ -213,6 +219,8 @@ namespace ApacheLoga {
             horBarChart1.Visible = !working;
             mnuCopy.Enabled = !working;
             mnuSaveAs.Enabled = !working;
+            BtnPrev.Enabled = !working;
+            BtnNext.Enabled = !working;
         }
 
         // ※※※※※※※※※※※※※※※※※※　
@@ -220,8 +228,8 @@ namespace ApacheLoga {
         // ※※※※※※※※※※※※※※※※※※
         private void DirectoryRankingDlg_FormClosing(object sender, FormClosingEventArgs e) {
             if (backgroundWorker1.IsBusy) {
-                // The worker never checks CancellationPending, so the query still runs to
-                // completion. Its completed handler then updates controls on the closed form.
+                // The query still runs to completion, but DoWork then reports it cancelled, so the
+                // completed handler leaves the controls of the closed form alone.
                 backgroundWorker1.CancelAsync();
             }
         }

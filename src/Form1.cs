@@ -227,6 +227,11 @@ namespace ApacheLoga
 
         private void menuRawErrorLog_Click(object sender, EventArgs e)
         {
+            if (backgroundWorker1.IsBusy)
+            {
+                MessageBox.Show("バックグランドで他のタスクが動作中のため、このコマンドは使用できません。", "エラー", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                return;
+            }
             openFileDialog1.Filter = "log(*.log)|*.log;*.txt|All(*.*)|*.*";
             if (openFileDialog1.ShowDialog() == DialogResult.OK)
             {
@@ -299,6 +304,7 @@ namespace ApacheLoga
                         break;
                     case BackgroundTask.QueryErrorLog:
                         table1 = ErrorLog.QueryByDate(begin1, end1);
+                        asyncMessage = ErrorLog.ErrorMessage;
                         break;
                     case BackgroundTask.SummarizeMonthly:
                         MonthlyAccess ma = new MonthlyAccess();
@@ -588,7 +594,7 @@ namespace ApacheLoga
         /// <summary>
         /// Same range filter as the overload below, but the caller supplies the column list and an
         /// extra condition. An empty whereClause adds no condition, and a MySqlException gives
-        /// null.
+        /// null and leaves its text in asyncMessage for the status.
         /// </summary>
         DataTable QueryData(DateTime beginDay, DateTime endDay, string itemList, string whereClause)
         {
@@ -616,16 +622,17 @@ namespace ApacheLoga
                 DataSet ds = MySqlHelper.ExecuteDataset(conn, sql);
                 tbl = ds.Tables[0];
             }
-            catch (MySqlException)
+            catch (MySqlException ex)
             {
                 tbl = null;
+                asyncMessage = ex.Message;
             }
             return tbl;
         }
         /// <summary>
         /// Builds a query on the access table between the two dates, newest first. Each flag adds
-        /// one AND condition, and a MySqlException returns null. Other exceptions reach the catch
-        /// in DoWork.
+        /// one AND condition, and a MySqlException returns null and leaves its text in asyncMessage
+        /// for the status. Other exceptions reach the catch in DoWork.
         /// </summary>
         DataTable QueryData(DateTime beginDay, DateTime endDay, bool bIsDocOnly, bool bIsImportant, bool bIsError, bool bIsExceptGet)
         {
@@ -685,9 +692,10 @@ namespace ApacheLoga
                 DataSet ds = MySqlHelper.ExecuteDataset(conn, sql);
                 docs = ds.Tables[0];
             }
-            catch (MySqlException)
+            catch (MySqlException ex)
             {
                 docs = null;
+                asyncMessage = ex.Message;
             }
             return docs;
         }
@@ -923,6 +931,7 @@ namespace ApacheLoga
             }
             catch (Exception ex)
             {
+                myconn.Close();
                 StatusLabel = ex.Message;
             }
         }
@@ -940,6 +949,11 @@ namespace ApacheLoga
 
         private void menuOrganize_Click(object sender, EventArgs e)
         {
+            if (backgroundWorker1.IsBusy)
+            {
+                MessageBox.Show("バックグランドで他のタスクが動作中のため、このコマンドは使用できません。", "エラー", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                return;
+            }
             SumDialog dlg = new SumDialog();
             if (dlg.ShowDialog() == DialogResult.OK)
             {
@@ -980,7 +994,7 @@ namespace ApacheLoga
 
         private void toolStripButton1_Click(object sender, EventArgs e)
         {
-            ReadRawAccessLog();
+            menuRawAccessLog_Click(sender, e);
         }
         /// <summary>
         /// アクセスログファイルを選択して、バックグラウンドで読み込む

@@ -222,15 +222,18 @@ namespace ApacheLoga.App_Code {
             conn.Open();
 
             // エラーログの読み込み
-            using (StreamReader sr = new StreamReader(filename)) {
-                string line;
-                while ((line = sr.ReadLine()) != null) {
-                    Count2++;
-                    Count1 += AddNewError(cmd, line);
+            // The connection is closed also when a line or the file throws.
+            try {
+                using (StreamReader sr = new StreamReader(filename)) {
+                    string line;
+                    while ((line = sr.ReadLine()) != null) {
+                        Count2++;
+                        Count1 += AddNewError(cmd, line);
+                    }
                 }
+            } finally {
+                conn.Close();
             }
-
-            conn.Close();
             return Count1;
 
         }
@@ -279,11 +282,12 @@ namespace ApacheLoga.App_Code {
             command.CommandText = sb.ToString();
 
             try {
-                // A duplicate line hash raises a MySqlException, which is ignored, and 0 is
-                // returned.
+                // A duplicate line hash raises a MySqlException. Like a failed access-log insert,
+                // it is written to the application log with the SQL text, and 0 is returned.
                 result = command.ExecuteNonQuery();
-            } catch (MySqlException ) {
+            } catch (MySqlException ex) {
                 // 重複したレコード...
+                UtilClass.AppendLog(ex.Message + "\n" + command.CommandText);
             }
 
             return result;

@@ -20,10 +20,11 @@ namespace ApacheLoga.App_Code
         public bool Compute(DateTime begin, DateTime end)
         {
             bool ret = true;
+            MySqlConnection con = null;
             try
             {
                 string connString = UtilClass.GetConnString();
-                MySqlConnection con = new MySqlConnection(connString);
+                con = new MySqlConnection(connString);
                 con.Open();
 
                 // Steps from the first of begin's month, so every month from begin through end is
@@ -52,6 +53,7 @@ namespace ApacheLoga.App_Code
             {
                 ret = false;
                 this.Message = e.Message;
+                if (con != null) con.Close();
             }
             return ret;
         }
@@ -62,10 +64,11 @@ namespace ApacheLoga.App_Code
         public bool AddResultToDb()
         {
             bool ret = true;
+            MySqlConnection con = null;
             try
             {
                 string connString = UtilClass.GetConnString();
-                MySqlConnection con = new MySqlConnection(connString);
+                con = new MySqlConnection(connString);
                 MySqlCommand com = new MySqlCommand();
                 com.Connection = con;
 
@@ -85,6 +88,7 @@ namespace ApacheLoga.App_Code
             {
                 this.Message = e.Message;
                 ret = false;
+                if (con != null) con.Close();
             }
             return ret;
         }

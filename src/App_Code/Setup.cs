@@ -143,15 +143,22 @@ namespace ApacheLoga.App_Code
 		/// </summary>
 		private void DeleteDb()
 		{
-			// Each DROP throws if the table is missing, which ends the retry setup at that point.
-			// The remaining drops and the database drop are then skipped.
-			MySqlHelper.ExecuteNonQuery(connString, "DROP TABLE access");
-			MySqlHelper.ExecuteNonQuery(connString, "DROP TABLE error");
-            MySqlHelper.ExecuteNonQuery(connString, "DROP TABLE monthly");
-            MySqlHelper.ExecuteNonQuery(connString, "DROP TABLE weekly");
+			// A table may be missing after a setup that failed partway, so each drop skips a
+			// missing table and the database is still dropped.
+			MySqlHelper.ExecuteNonQuery(connString, "DROP TABLE IF EXISTS access");
+			MySqlHelper.ExecuteNonQuery(connString, "DROP TABLE IF EXISTS error");
+            MySqlHelper.ExecuteNonQuery(connString, "DROP TABLE IF EXISTS monthly");
+            MySqlHelper.ExecuteNonQuery(connString, "DROP TABLE IF EXISTS weekly");
 			// The rows are deleted before the options table and the database are dropped.
-			MySqlHelper.ExecuteNonQuery(connString, "DELETE FROM options");
-			MySqlHelper.ExecuteNonQuery(connString, "DROP TABLE options");
+			try
+			{
+				MySqlHelper.ExecuteNonQuery(connString, "DELETE FROM options");
+			}
+			catch(MySqlException)
+			{
+				// options がない（前回のセットアップが途中で失敗した）
+			}
+			MySqlHelper.ExecuteNonQuery(connString, "DROP TABLE IF EXISTS options");
 			MySqlHelper.ExecuteNonQuery(connString, "DROP DATABASE apache");
 		}
 		/// <summary>
@@ -171,6 +178,7 @@ namespace ApacheLoga.App_Code
 			
 			XmlTextWriter writer = new XmlTextWriter("App.Config", System.Text.Encoding.UTF8);
 			xmlarticle.WriteTo(writer);
+			writer.Close();
 			return true;
 		}
     }

@@ -18,10 +18,11 @@ namespace ApacheLoga.App_Code
 		public bool Compute(DateTime begin, DateTime end)
 		{
 			bool ret = true;
+			MySqlConnection con = null;
 			try
 			{
                 string connString = UtilClass.GetConnString();
-                MySqlConnection con = new MySqlConnection(connString);
+                con = new MySqlConnection(connString);
                 con.Open();
                 // beginの直後の日曜日を開始日、nextを終了日とする
                 int offset = 7 - (int)begin.DayOfWeek;
@@ -59,6 +60,7 @@ namespace ApacheLoga.App_Code
 			{
 				ret = false;
 				this.Message = e.Message;
+				if (con != null) con.Close();
 			}
             return ret;
 		}
@@ -69,10 +71,11 @@ namespace ApacheLoga.App_Code
         public bool AddResultToDb()
         {
             bool ret = true;
+            MySqlConnection con = null;
             try
             {
                 string connString = UtilClass.GetConnString();
-                MySqlConnection con = new MySqlConnection(connString);
+                con = new MySqlConnection(connString);
                 MySqlCommand com = new MySqlCommand();
                 com.Connection = con;
 
@@ -93,6 +96,7 @@ namespace ApacheLoga.App_Code
             {
                 this.Message = e.Message;
                 ret = false;
+                if (con != null) con.Close();
             }
             return ret;
         }

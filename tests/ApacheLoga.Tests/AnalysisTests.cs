@@ -166,6 +166,14 @@ namespace ApacheLoga.Tests
             doc.Load(path);
             Assert.Equal("index.html", doc.SelectSingleNode("/root/item/label").InnerText);
             Assert.Equal("2", doc.SelectSingleNode("/root/item/value").InnerText);
+
+            // 集計中は前後の週へ移れない
+            Label label = UI.Find<Label>(window, "label1");
+            Button prev = UI.Find<Button>(window, "BtnPrev");
+            prev.PerformClick();
+            prev.PerformClick();
+            UI.WaitFor(() => label.Text.StartsWith("クエリーが完了"));
+            Assert.Equal("クエリーが完了しました。" + DateTime.Today.AddDays(-7).ToShortDateString(), label.Text);
             window.Close();
             form.Close();
         }

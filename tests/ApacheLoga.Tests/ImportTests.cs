@@ -90,6 +90,22 @@ namespace ApacheLoga.Tests
             row = Row("SELECT * FROM error WHERE status='notice'");
             Assert.Equal("-", row["ipaddress"]);
             Assert.Equal("Apache/2.2.3 configured -- resuming normal operations", row["message"]);
+
+            // 日付の読めない行で止まっても、接続は閉じる
+            string bad = Path.Combine(Path.GetTempPath(), "apacheloga-bad-error.log");
+            File.WriteAllText(bad, "[Thu Foo 99 02:03:44 2007] [error] [client 127.0.0.1] bad date\n");
+            long open = TestDb.OpenConnections();
+            Assert.Throws<FormatException>(() => new LogReader().ReadError(bad));
+            Assert.True(TestDb.OpenConnections() <= open, "connection left open");
+        }
+
+        [Fact]
+        public void ReadCommandsAreRefusedWhileAnotherJobRuns()
+        {
+            Form1 form = UI.OpenMain();
+            Assert.Contains("MessageBox", UI.WhileBusy(form, "menuRawErrorLog_Click"));
+            Assert.Contains("MessageBox", UI.WhileBusy(form, "toolStripButton1_Click"));
+            form.Close();
         }
 
         [Fact]
@@ -160,6 +176,19 @@ namespace ApacheLoga.Tests
                 UI.WaitIdle(form);
                 Assert.Equal(i + 1, ((DataTable)grid.DataSource).Rows.Count);
             }
+
+            // 検索に失敗すれば、完了ではなくその理由を表示する
+            TestDb.Exec("RENAME TABLE access TO access_moved");
+            try
+            {
+                UI.Call(form, "mnuToday_Click", form, EventArgs.Empty);
+                UI.WaitIdle(form);
+                Assert.Contains("apache.access", form.StatusLabel);
+            }
+            finally
+            {
+                TestDb.Exec("RENAME TABLE access_moved TO access");
+            }
             form.Close();
         }
 
@@ -196,6 +225,17 @@ namespace ApacheLoga.Tests
             Assert.Equal(2, table.Rows.Count);
             Assert.Equal("last", table.Rows[0]["message"]);
             Assert.Equal("first", table.Rows[1]["message"]);
+
+            TestDb.Exec("RENAME TABLE error TO error_moved");
+            try
+            {
+                UI.Run<ApacheLoga.App_Code.ErrorLogDlg>(form, "menuErrorLog_Click", dlg => { });
+                Assert.Contains("apache.error", form.StatusLabel);
+            }
+            finally
+            {
+                TestDb.Exec("RENAME TABLE error_moved TO error");
+            }
             form.Close();
         }
 

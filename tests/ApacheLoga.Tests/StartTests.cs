@@ -20,6 +20,9 @@ namespace ApacheLoga.Tests
             Setup setup = new Setup(TestDb.User, TestDb.Password);
             Assert.False(setup.InitDb(false));
             Assert.NotEqual("", setup.ErrorMessage);
+            // 途中で失敗したセットアップのように表がいくつかなくても、作り直せる
+            TestDb.Exec("DROP TABLE weekly");
+            TestDb.Exec("DROP TABLE options");
             setup = new Setup(TestDb.User, TestDb.Password);
             Assert.True(setup.InitDb(true), setup.ErrorMessage);
             Assert.Equal(0, TestDb.Count("SELECT COUNT(*) FROM access"));

@@ -48,6 +48,15 @@ namespace ApacheLoga.Tests
         }
 
         /// <summary>
+        /// プールに戻っていない、開いたままの接続の数（これを数える接続を含む）
+        /// </summary>
+        public static long OpenConnections()
+        {
+            MySqlConnection.ClearAllPools();
+            return Count("SELECT COUNT(*) FROM information_schema.PROCESSLIST WHERE USER=@user", new MySqlParameter("@user", User));
+        }
+
+        /// <summary>
         /// access に1行追加する
         /// </summary>
         public static void AddAccess(string jst, string hostname = "localhost", string directory = "/index.html", string referer = "-", string agent = "Mozilla/5.0", int status = 200, string method = "GET")

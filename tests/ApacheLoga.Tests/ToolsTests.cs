@@ -127,6 +127,8 @@ namespace ApacheLoga.Tests
             Assert.Equal("月単位の集計を終了しました。", form.StatusLabel);
             Assert.Equal(1, TestDb.Count("SELECT access FROM monthly WHERE month='2007-01-01'"));
             Assert.Equal(2, TestDb.Count("SELECT access FROM monthly WHERE month='2007-02-01'"));
+            // 他の処理の実行中は集計を始めない
+            Assert.Contains("MessageBox", UI.WhileBusy(form, "menuOrganize_Click"));
             form.Close();
         }
 

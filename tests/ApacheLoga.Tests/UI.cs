@@ -76,6 +76,34 @@ namespace ApacheLoga.Tests
         }
 
         /// <summary>
+        /// 今日のログの検索を始め、それが終わる前にハンドラを呼ぶ。開いたモーダルなウィンドウは閉じ、最初に開いたものの型名を返す
+        /// </summary>
+        public static string WhileBusy(Form1 form, string handler)
+        {
+            string shown = null;
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
+            timer.Interval = 50;
+            timer.Tick += delegate
+            {
+                foreach (Form f in Application.OpenForms)
+                {
+                    if (f.Modal)
+                    {
+                        shown = shown ?? f.GetType().Name;
+                        f.DialogResult = DialogResult.Cancel;
+                        break;
+                    }
+                }
+            };
+            Call(form, "mnuToday_Click", form, EventArgs.Empty);
+            timer.Start();
+            Call(form, handler, form, EventArgs.Empty);
+            timer.Stop();
+            WaitIdle(form);
+            return shown;
+        }
+
+        /// <summary>
         /// メインウィンドウのバックグラウンドの処理が終わるまで待つ
         /// </summary>
         public static void WaitIdle(Form1 form)
