@@ -130,17 +130,12 @@ namespace ApacheLoga.Tests
             Assert.Equal(new string[] { "a.example" }, UI.Find<HorBarChart>(window, "horBarChart1").Labels);
             window.Close();
 
-            TestDb.Exec("RENAME TABLE monthly TO monthly_moved");
-            try
+            TestDb.WithoutTable("monthly", () =>
             {
                 MonthlyAccessDlg failed = OpenWindow<MonthlyAccessDlg>(form, "menuMonthlyAccess_Click");
                 Assert.Contains("monthly", UI.Find<Label>(failed, "label1").Text);
                 failed.Close();
-            }
-            finally
-            {
-                TestDb.Exec("RENAME TABLE monthly_moved TO monthly");
-            }
+            });
             form.Close();
         }
 

@@ -178,17 +178,12 @@ namespace ApacheLoga.Tests
             }
 
             // 検索に失敗すれば、完了ではなくその理由を表示する
-            TestDb.Exec("RENAME TABLE access TO access_moved");
-            try
+            TestDb.WithoutTable("access", () =>
             {
                 UI.Call(form, "mnuToday_Click", form, EventArgs.Empty);
                 UI.WaitIdle(form);
                 Assert.Contains("apache.access", form.StatusLabel);
-            }
-            finally
-            {
-                TestDb.Exec("RENAME TABLE access_moved TO access");
-            }
+            });
             form.Close();
         }
 
@@ -226,16 +221,11 @@ namespace ApacheLoga.Tests
             Assert.Equal("last", table.Rows[0]["message"]);
             Assert.Equal("first", table.Rows[1]["message"]);
 
-            TestDb.Exec("RENAME TABLE error TO error_moved");
-            try
+            TestDb.WithoutTable("error", () =>
             {
                 UI.Run<ApacheLoga.App_Code.ErrorLogDlg>(form, "menuErrorLog_Click", dlg => { });
                 Assert.Contains("apache.error", form.StatusLabel);
-            }
-            finally
-            {
-                TestDb.Exec("RENAME TABLE error_moved TO error");
-            }
+            });
             form.Close();
         }
 

@@ -57,6 +57,22 @@ namespace ApacheLoga.Tests
         }
 
         /// <summary>
+        /// 表 table を別の名前に移したまま run を実行し、元に戻す
+        /// </summary>
+        public static void WithoutTable(string table, Action run)
+        {
+            Exec("RENAME TABLE " + table + " TO " + table + "_moved");
+            try
+            {
+                run();
+            }
+            finally
+            {
+                Exec("RENAME TABLE " + table + "_moved TO " + table);
+            }
+        }
+
+        /// <summary>
         /// access に1行追加する
         /// </summary>
         public static void AddAccess(string jst, string hostname = "localhost", string directory = "/index.html", string referer = "-", string agent = "Mozilla/5.0", int status = 200, string method = "GET")
