@@ -11,8 +11,8 @@ namespace ApacheLoga.App_Code {
     /// INSERT per line.
     /// </summary>
     internal class LogReader {
-        private int Count1 = 0;                         // 追加したレコード数
-        private int Count2 = 0;                         // 処理した行数
+        private int countAdded = 0;                     // 追加したレコード数
+        private int lineCount = 0;                      // 処理した行数
         private string connString;
         private CustomLog logType = CustomLog.Combined;
         public string ErrorMessage = "";
@@ -28,8 +28,8 @@ namespace ApacheLoga.App_Code {
         /// </summary>
         public int Read(string filename) {
             ErrorMessage = "";
-            Count1 = 0;
-            Count2 = 0;
+            countAdded = 0;
+            lineCount = 0;
             MySqlConnection conn = new MySqlConnection(connString);
             MySqlCommand cmd = new MySqlCommand();
             cmd.Connection = conn;
@@ -41,10 +41,10 @@ namespace ApacheLoga.App_Code {
                 using (StreamReader sr = new StreamReader(filename)) {
                     string line;
                     while ((line = sr.ReadLine()) != null) {
-                        Count2++;
-                        // AddNew returns 0 for a line whose insert failed, so Count1 can be lower
-                        // than Count2.
-                        Count1 += AddNew(cmd, line);
+                        lineCount++;
+                        // AddNew returns 0 for a line whose insert failed, so countAdded can be
+                        // lower than lineCount.
+                        countAdded += AddNew(cmd, line);
                     }
                 }
             } catch (Exception ex) {
@@ -52,15 +52,15 @@ namespace ApacheLoga.App_Code {
             }
 
             conn.Close();
-            return Count1;
+            return countAdded;
 
         }
 
         // 処理した行数
-        public int LineCount { get { return Count2; } }
+        public int LineCount { get { return lineCount; } }
 
         // 追加したレコード数
-        public int CountAdded { get { return Count1; } }
+        public int CountAdded { get { return countAdded; } }
 
         // アクセスログのレコードを追加
         // command, 接続されたMySqlCommand
@@ -147,36 +147,32 @@ namespace ApacheLoga.App_Code {
             try {
                 // A reverse DNS lookup runs for every line, which makes each insert wait on the
                 // network. On lookup failure the host name stays "Unknown".
-                IPHostEntry hoste = Dns.GetHostEntry(address);
-                hostname = hoste.HostName;
+                IPHostEntry hostEntry = Dns.GetHostEntry(address);
+                hostname = hostEntry.HostName;
             } catch (System.ArgumentException) {
             } catch (System.Net.Sockets.SocketException) {
             }
             return hostname;
         }
 
-        // T1, タイムスタンプ20027/3/1 2:3:44
-        // T2, タイムゾーン(GMTからの差)9:00JSTの場合は、+0900
-        internal string GetTimeStamp(string s3, string s4) {
-            // s3 looks like [01/Mar/2007:02:03:44. The bracket is dropped and only the first colon
-            // becomes a space, giving "01/Mar/2007 02:03:44" for DateTime.Parse.
-            string T1 = s3.Substring(1);                        // Time stamp, T1
-            string xx = T1;
-            string[] ss = xx.Split(new char[] { ':' }, 2);
-            T1 = ss[0] + " " + ss[1];
-            DateTime T1v = DateTime.Parse(T1);
+        // timeStamp, タイムスタンプ2007/3/1 2:3:44
+        // timeZone, タイムゾーン(GMTからの差)9:00JSTの場合は、+0900
+        internal string GetTimeStamp(string timeStamp, string timeZone) {
+            // timeStamp looks like [01/Mar/2007:02:03:44. The bracket is dropped and only the first
+            // colon becomes a space, giving "01/Mar/2007 02:03:44" for DateTime.Parse.
+            string[] ss = timeStamp.Substring(1).Split(new char[] { ':' }, 2);
+            DateTime localTime = DateTime.Parse(ss[0] + " " + ss[1]);
 
-            s4 = s4.Substring(0, s4.Length - 1);                // Delete-'"'
+            timeZone = timeZone.Substring(0, timeZone.Length - 1);  // Delete-']'
             // The offset is converted to a shift to JST (+0900). For example, "+0000]" gives
             // -0/100+9 = 9 hours, and "+0900]" gives 0. Only whole hours are handled, so minutes
             // in the offset are lost by the integer division.
-            int T2 = -int.Parse(s4) / 100 + 9;                  // Difference with JST
-            DateTime dt = T1v.Add(new TimeSpan(T2, 0, 0));
+            int hoursToJst = -int.Parse(timeZone) / 100 + 9;        // Difference with JST
+            DateTime jst = localTime.Add(new TimeSpan(hoursToJst, 0, 0));
 
             // The result is formatted with the current culture's general date and time pattern, so
             // the stored text depends on the machine's regional settings.
-            string ret = string.Format("{0:G}", dt);
-            return ret;
+            return string.Format("{0:G}", jst);
         }
 
         // 接続してきたクライアント名について調べる
@@ -214,8 +210,8 @@ namespace ApacheLoga.App_Code {
         // エラーログの拡張
         // ※※※※※※※※※※※※※※※※※
         public int ReadError(string filename) {
-            Count1 = 0;
-            Count2 = 0;
+            countAdded = 0;
+            lineCount = 0;
             MySqlConnection conn = new MySqlConnection(connString);
             MySqlCommand cmd = new MySqlCommand();
             cmd.Connection = conn;
@@ -227,14 +223,14 @@ namespace ApacheLoga.App_Code {
                 using (StreamReader sr = new StreamReader(filename)) {
                     string line;
                     while ((line = sr.ReadLine()) != null) {
-                        Count2++;
-                        Count1 += AddNewError(cmd, line);
+                        lineCount++;
+                        countAdded += AddNewError(cmd, line);
                     }
                 }
             } finally {
                 conn.Close();
             }
-            return Count1;
+            return countAdded;
 
         }
 
@@ -243,14 +239,12 @@ namespace ApacheLoga.App_Code {
         internal int AddNewError(MySqlCommand command, string line) {
             int hashcode = 0;
             int result = 0;
-            DateTime T;
-            T = new DateTime();
 
             // データの分割
-            string date, IpAddress, hostName, status, message;
+            string date, ipAddress, hostName, status, message;
             // An empty date marks a line that GetErrorTokens could not parse, and such a line is
             // skipped with 0 returned.
-            this.GetErrorTokens(line, out date, out IpAddress, out hostName, out status, out message);
+            this.GetErrorTokens(line, out date, out ipAddress, out hostName, out status, out message);
             if (date == "") {
                 return 0;                   // 処理対象外のログだった。
             }
@@ -262,16 +256,16 @@ namespace ApacheLoga.App_Code {
             string s1 = ss[1] + "-" + ss[2] + "-" + ss[4];      // 年月日の部分
             string s2 = ss[3];  // 時分秒は文字列でも渡せる
 
-            T = DateTime.Parse(s1 + " " + s2);
+            DateTime logDate = DateTime.Parse(s1 + " " + s2);
 
             command.Parameters.Clear();
             StringBuilder sb = new StringBuilder("INSERT INTO error VALUES(");
             hashcode = line.GetHashCode();
             sb.Append(hashcode.ToString() + ",");
             sb.Append("@logdate,");
-            command.Parameters.AddWithValue("@logdate", string.Format("{0:G}", T));
+            command.Parameters.AddWithValue("@logdate", string.Format("{0:G}", logDate));
             sb.Append("@ipaddress,");
-            command.Parameters.AddWithValue("@ipaddress", IpAddress);
+            command.Parameters.AddWithValue("@ipaddress", ipAddress);
             sb.Append("@hostname,");
             command.Parameters.AddWithValue("@hostname", hostName);
             sb.Append("@status,");
@@ -296,14 +290,13 @@ namespace ApacheLoga.App_Code {
         // エラーログのトークンを取得
         internal void GetErrorTokens(string line,          // 入力
                                     out string date,        // 以下出力
-                                    out string IpAddress,
+                                    out string ipAddress,
                                     out string hostName,
                                     out string status,
                                     out string message) {
-            string test = line;
             // Error lines have the form "[date] [level] [client ip] message", so splitting on ']'
             // gives the date, the level, an optional client part and the message.
-            string[] ss = test.Split(']');
+            string[] ss = line.Split(']');
 
             try {
                 date = ss[0].Substring(1, ss[0].Length - 1);
@@ -312,18 +305,18 @@ namespace ApacheLoga.App_Code {
                 // client clause is not always exist!
                 if (ss.Length > 3) {
                     string[] dd = ss[2].Split(' ');                // [client IPアドレス
-                    IpAddress = dd[2];
+                    ipAddress = dd[2];
                     message = ss[3].Substring(1, ss[3].Length - 1);
                     // A failed lookup gives "Unknown", as in AddNew, and the line is kept.
-                    hostName = GetHostName(IpAddress);
+                    hostName = GetHostName(ipAddress);
                 } else {
-                    IpAddress = "-";
+                    ipAddress = "-";
                     hostName = "";
                     message = ss[2].Substring(1, ss[2].Length - 1);
                 }
             } catch (Exception) {
                 date = "";
-                IpAddress = "";
+                ipAddress = "";
                 hostName = "";
                 status = "";
                 message = "";
