@@ -13,14 +13,14 @@ namespace ApacheLoga.App_Code {
         /// Copies a date range of rows from access or error into a named backup table, and can
         /// optionally delete those rows from the source.
         /// </summary>
-        private bool delete1;                               // 消去するかどうか
-        private bool overwrite1;                            // 上書きするかどうか
+        private bool deleteOldRecord;                       // 消去するかどうか
+        private bool overwrite;                             // 上書きするかどうか
         public string errorMessage = "";
         private DateTime current = new DateTime();
 
         public BackupTable(bool delete, bool overwrite) {
-            delete1 = delete;
-            overwrite1 = overwrite;
+            deleteOldRecord = delete;
+            this.overwrite = overwrite;
         }
 
         /// <summary>
@@ -94,11 +94,11 @@ namespace ApacheLoga.App_Code {
             string fini = UtilClass.GetDateString(end, true);
 
             // SQLs
-            string sql0 = "SELECT * FROM access WHERE jst >= @start AND jst <= @fini ORDER BY jst DESC";
+            string sqlSelect = "SELECT * FROM access WHERE jst >= @start AND jst <= @fini ORDER BY jst DESC";
             // The column layout mirrors the access table because rows are copied positionally.
-            string sql1 = "CREATE TABLE " + QuoteName(tableName) + " (number bigint primary key,iaddress char(16) not null,hostname varchar(100),jst datetime,method char(6),directory varchar(150),protocol char(10),status int,bytes int,referer varchar(250),agent varchar(150))";
-            string sql2 = "DELETE FROM " + QuoteName(tableName);
-            string sql3 = "DELETE FROM access WHERE jst >= @start AND jst <= @fini";
+            string sqlCreate = "CREATE TABLE " + QuoteName(tableName) + " (number bigint primary key,iaddress char(16) not null,hostname varchar(100),jst datetime,method char(6),directory varchar(150),protocol char(10),status int,bytes int,referer varchar(250),agent varchar(150))";
+            string sqlClear = "DELETE FROM " + QuoteName(tableName);
+            string sqlDelete = "DELETE FROM access WHERE jst >= @start AND jst <= @fini";
 
             // テーブルの存在を確認
             foreach (string s in TableList) {
@@ -114,15 +114,15 @@ namespace ApacheLoga.App_Code {
             try {
                 string connString = UtilClass.GetConnString();
                 // All rows in the range are loaded into memory before any write begins.
-                DataSet ds = MySqlHelper.ExecuteDataset(connString, sql0,
+                DataSet ds = MySqlHelper.ExecuteDataset(connString, sqlSelect,
                     new MySqlParameter("@start", start),
                     new MySqlParameter("@fini", fini));
 
                 // テーブルの作成、または、データの消去
                 if (!exists) {
-                    MySqlHelper.ExecuteNonQuery(connString, sql1);
-                } else if (overwrite1) {
-                    MySqlHelper.ExecuteNonQuery(connString, sql2);
+                    MySqlHelper.ExecuteNonQuery(connString, sqlCreate);
+                } else if (overwrite) {
+                    MySqlHelper.ExecuteNonQuery(connString, sqlClear);
                 }
 
                 // レコードを挿入
@@ -143,8 +143,8 @@ namespace ApacheLoga.App_Code {
                 }
 
                 // 指定日付分を消去
-                if (delete1) {
-                    MySqlHelper.ExecuteNonQuery(connString, sql3,
+                if (deleteOldRecord) {
+                    MySqlHelper.ExecuteNonQuery(connString, sqlDelete,
                         new MySqlParameter("@start", start),
                         new MySqlParameter("@fini", fini));
                 }
@@ -175,11 +175,11 @@ namespace ApacheLoga.App_Code {
             string fini = UtilClass.GetDateString(end, true);
 
             // SQL をつぎつぎに実行
-            string sql0 = "SELECT * FROM error WHERE logdate >= @start AND logdate <= @fini ORDER BY logdate DESC";
+            string sqlSelect = "SELECT * FROM error WHERE logdate >= @start AND logdate <= @fini ORDER BY logdate DESC";
             // number is int here, while the access backup uses bigint. Both receive the line hash.
-            string sql1 = "CREATE TABLE " + QuoteName(tableName) + " (number int primary key,logdate timestamp,ipaddress char(16),hostname varchar(100),status char(10),message varchar(100))";
-            string sql2 = "DELETE FROM " + QuoteName(tableName);
-            string sql3 = "DELETE FROM error WHERE logdate >= @start AND logdate <= @fini";
+            string sqlCreate = "CREATE TABLE " + QuoteName(tableName) + " (number int primary key,logdate timestamp,ipaddress char(16),hostname varchar(100),status char(10),message varchar(100))";
+            string sqlClear = "DELETE FROM " + QuoteName(tableName);
+            string sqlDelete = "DELETE FROM error WHERE logdate >= @start AND logdate <= @fini";
 
             // テーブルの存在を確認
             foreach (string s in TableList) {
@@ -191,15 +191,15 @@ namespace ApacheLoga.App_Code {
 
             try {
                 string connString = UtilClass.GetConnString();
-                DataSet ds = MySqlHelper.ExecuteDataset(connString, sql0,
+                DataSet ds = MySqlHelper.ExecuteDataset(connString, sqlSelect,
                     new MySqlParameter("@start", start),
                     new MySqlParameter("@fini", fini));
 
                 // テーブルの作成、または、データの消去
                 if (!exists) {
-                    MySqlHelper.ExecuteNonQuery(connString, sql1);
-                } else if (overwrite1) {
-                    MySqlHelper.ExecuteNonQuery(connString, sql2);
+                    MySqlHelper.ExecuteNonQuery(connString, sqlCreate);
+                } else if (overwrite) {
+                    MySqlHelper.ExecuteNonQuery(connString, sqlClear);
                 }
 
                 // レコードを挿入
@@ -215,8 +215,8 @@ namespace ApacheLoga.App_Code {
                 }
 
                 // 指定日付分を消去
-                if (delete1) {
-                    MySqlHelper.ExecuteNonQuery(connString, sql3,
+                if (deleteOldRecord) {
+                    MySqlHelper.ExecuteNonQuery(connString, sqlDelete,
                         new MySqlParameter("@start", start),
                         new MySqlParameter("@fini", fini));
                 }
