@@ -19,8 +19,8 @@ namespace ApacheLoga.App_Code
 			DataTable ret;
 			// The second argument chooses the start or the end of the day for the bounds, so both
 			// dates count as whole days.
-			string B = UtilClass.GetDateString(beginDate, false);
-			string E = UtilClass.GetDateString(endDate, true);
+			string begin = UtilClass.GetDateString(beginDate, false);
+			string end = UtilClass.GetDateString(endDate, true);
 
 			string query = "SELECT * FROM error WHERE logdate >= @begin AND logdate <= @end ORDER BY logdate DESC";
 			MySqlConnection con = null;
@@ -32,7 +32,7 @@ namespace ApacheLoga.App_Code
 				con = new MySqlConnection(connString);
 				con.Open();
 				// 通常のSELECT文を発行してデータテーブルを取得する
-				DataSet ds = MySqlHelper.ExecuteDataset(con, query, new MySqlParameter("@begin", B), new MySqlParameter("@end", E));
+				DataSet ds = MySqlHelper.ExecuteDataset(con, query, new MySqlParameter("@begin", begin), new MySqlParameter("@end", end));
 				ret = ds.Tables[0];
 				con.Close();
 			}
