@@ -171,13 +171,12 @@ namespace ApacheLoga.App_Code
 			// App.Config. The XmlResolver is cleared so external resources are not fetched while
 			// loading.
 			DataSet ds = new DataSet();
-			XmlDataDocument xmlarticle = new XmlDataDocument(ds);
-			xmlarticle.XmlResolver = null;
-			xmlarticle.Load("App.config");
-			DataTable rootTable0 = ds.Tables[0];
+			XmlDataDocument config = new XmlDataDocument(ds);
+			config.XmlResolver = null;
+			config.Load("App.config");
 			
 			XmlTextWriter writer = new XmlTextWriter("App.Config", System.Text.Encoding.UTF8);
-			xmlarticle.WriteTo(writer);
+			config.WriteTo(writer);
 			writer.Close();
 			return true;
 		}
