@@ -64,35 +64,35 @@ namespace ApacheLoga.App_Code
 				{
 					directoryID.Add((string)row["value"]);
 				}
-                DataRow row1;
+                DataRow optionRow;
 				// OptionsImportant
-				row1 = MySqlHelper.ExecuteDataRow(connString, "SELECT * FROM options WHERE name='OptionsImportant'");
+				optionRow = MySqlHelper.ExecuteDataRow(connString, "SELECT * FROM options WHERE name='OptionsImportant'");
 				// ExecuteDataRow gives null when no row matches. The indexer then throws, and the
 				// remaining options are skipped.
-				queryOptionsImportant = Boolean.Parse((string)row1["value"]);
+				queryOptionsImportant = Boolean.Parse((string)optionRow["value"]);
 				// OptionsDoc
-				row1 = MySqlHelper.ExecuteDataRow(connString, "SELECT * FROM options WHERE name='OptionsDoc'");
-				queryOptionsDoc = Boolean.Parse((string)row1["value"]);
+				optionRow = MySqlHelper.ExecuteDataRow(connString, "SELECT * FROM options WHERE name='OptionsDoc'");
+				queryOptionsDoc = Boolean.Parse((string)optionRow["value"]);
 				// OptionsError
-				row1 = MySqlHelper.ExecuteDataRow(connString, "SELECT * FROM options WHERE name='OptionsError'");
-				queryOptionsError = Boolean.Parse((string)row1["value"]);
+				optionRow = MySqlHelper.ExecuteDataRow(connString, "SELECT * FROM options WHERE name='OptionsError'");
+				queryOptionsError = Boolean.Parse((string)optionRow["value"]);
 				// searchKeyword
-				row1 = MySqlHelper.ExecuteDataRow(connString, "SELECT * FROM options WHERE name='searchKeyword'");
-				searchKeyword = Boolean.Parse((string)row1["value"]);
+				optionRow = MySqlHelper.ExecuteDataRow(connString, "SELECT * FROM options WHERE name='searchKeyword'");
+				searchKeyword = Boolean.Parse((string)optionRow["value"]);
 				// keywordEncoding
-				row1 = MySqlHelper.ExecuteDataRow(connString, "SELECT * FROM options WHERE name='keywordEncoding'");
-				keywordEncoding = Int32.Parse((string)row1["value"]);
+				optionRow = MySqlHelper.ExecuteDataRow(connString, "SELECT * FROM options WHERE name='keywordEncoding'");
+				keywordEncoding = Int32.Parse((string)optionRow["value"]);
                 // refererNotSelf
-                row1 = MySqlHelper.ExecuteDataRow(connString, "SELECT * FROM options WHERE name='refererNotSelf'");
-                refererNotSelf = Boolean.Parse((string)row1["value"]);
+                optionRow = MySqlHelper.ExecuteDataRow(connString, "SELECT * FROM options WHERE name='refererNotSelf'");
+                refererNotSelf = Boolean.Parse((string)optionRow["value"]);
 				// selfUrl
-				row1 = MySqlHelper.ExecuteDataRow(connString, "SELECT * FROM options WHERE name='selfUrl'");
-				selfUrl = row1["value"].ToString();
+				optionRow = MySqlHelper.ExecuteDataRow(connString, "SELECT * FROM options WHERE name='selfUrl'");
+				selfUrl = optionRow["value"].ToString();
 				// LogType
-				row1 = MySqlHelper.ExecuteDataRow(connString, "SELECT * FROM options WHERE name='logType'");
+				optionRow = MySqlHelper.ExecuteDataRow(connString, "SELECT * FROM options WHERE name='logType'");
 				// An unknown value leaves logType at its current value, Combined on a new
 				// instance.
-				switch(row1["value"].ToString())
+				switch(optionRow["value"].ToString())
 				{
 					case "Common":
 						logType = CustomLog.Common;
