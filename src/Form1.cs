@@ -55,8 +55,8 @@ namespace ApacheLoga
         AppOptions Options = new AppOptions();
         LogReader reader = null;
         DataTable table1 = null;
-        DateTime begin1;
-        DateTime end1;
+        DateTime beginDate;
+        DateTime endDate;
         /// <summary>
         /// These fields pass a job's parameters from the UI thread to the worker. A menu handler
         /// fills them from its dialog before RunWorkerAsync, so they must not change while the
@@ -278,7 +278,7 @@ namespace ApacheLoga
                         table1 = QueryData(start, DateTime.Now, Options.queryOptionsDoc, Options.queryOptionsImportant, Options.queryOptionsError, false);
                         break;
                     case BackgroundTask.QueryAccess:
-                        table1 = QueryData(begin1, end1, docFiles, importantItem, errorOnly, exceptGET);
+                        table1 = QueryData(beginDate, endDate, docFiles, importantItem, errorOnly, exceptGET);
                         break;
                     case BackgroundTask.QueryLogInfo:
                         // LogInfo is read here on the worker thread, and logSummary keeps the
@@ -303,14 +303,14 @@ namespace ApacheLoga
                         table1 = QueryData(start, DateTime.Now, Options.queryOptionsDoc, Options.queryOptionsImportant, Options.queryOptionsError, false);
                         break;
                     case BackgroundTask.QueryErrorLog:
-                        table1 = ErrorLog.QueryByDate(begin1, end1);
+                        table1 = ErrorLog.QueryByDate(beginDate, endDate);
                         asyncMessage = ErrorLog.ErrorMessage;
                         break;
                     case BackgroundTask.SummarizeMonthly:
                         MonthlyAccess ma = new MonthlyAccess();
                         // A false result from Compute or from AddResultToDb leaves the object's
                         // Message in asyncMessage, and that text replaces the completion status.
-                        if (ma.Compute(begin1, end1))
+                        if (ma.Compute(beginDate, endDate))
                         {
                             if (!ma.AddResultToDb())
                             {
@@ -324,7 +324,7 @@ namespace ApacheLoga
                         break;
                     case BackgroundTask.SummarizeWeekly:
                         WeeklyAccess wa = new WeeklyAccess();
-                        if (wa.Compute(begin1, end1))
+                        if (wa.Compute(beginDate, endDate))
                         {
                             if (!wa.AddResultToDb())
                             {
@@ -344,11 +344,11 @@ namespace ApacheLoga
                         // access-log table is backed up. bt.errorMessage is copied in both cases.
                         if (ErrorLogBackup)
                         {
-                            bResult = bt.BackupErrorLog(tableName, begin1, end1);
+                            bResult = bt.BackupErrorLog(tableName, beginDate, endDate);
                         }
                         else
                         {
-                            bResult = bt.BackupAccessLog(tableName, begin1, end1);
+                            bResult = bt.BackupAccessLog(tableName, beginDate, endDate);
                         }
                         asyncMessage = bt.errorMessage;
                         break;
@@ -364,7 +364,7 @@ namespace ApacheLoga
                         table1 = ds.Tables[0];
                         break;
                     case BackgroundTask.LogCutting:
-                        LogCutCount = LogCutter.CutLog(RawLogFile, CutLogFile, begin1, end1);
+                        LogCutCount = LogCutter.CutLog(RawLogFile, CutLogFile, beginDate, endDate);
                         break;
                 }
             }
@@ -716,8 +716,8 @@ namespace ApacheLoga
                 importantItem = dlg.IsImportantItemsOnly;
                 errorOnly = dlg.IsErrorOnly;
                 exceptGET = dlg.ExceptGET;
-                begin1 = dlg.BeginDateTime;
-                end1 = dlg.EndDateTime;
+                beginDate = dlg.BeginDateTime;
+                endDate = dlg.EndDateTime;
                 StatusLabel = "検索中。しばらくお待ちください。";
                 toolStripProgressBar1.Visible = true;
                 task = BackgroundTask.QueryAccess;
@@ -751,8 +751,8 @@ namespace ApacheLoga
             ApacheLoga.App_Code.ErrorLogDlg dlg = new ApacheLoga.App_Code.ErrorLogDlg();
             if (dlg.ShowDialog() == DialogResult.OK)
             {
-                begin1 = dlg.Begin;
-                end1 = dlg.End;
+                beginDate = dlg.Begin;
+                endDate = dlg.End;
                 timer1.Start();
                 StatusLabel = "検索中。しばらくお待ちください。";
                 task = BackgroundTask.QueryErrorLog;
@@ -779,8 +779,8 @@ namespace ApacheLoga
                 task = BackgroundTask.LogCutting;
                 RawLogFile = dlg.FileName1;
                 CutLogFile= dlg.FileName2;
-                begin1 = dlg.Begin;
-                end1 = dlg.End;
+                beginDate = dlg.Begin;
+                endDate = dlg.End;
                 backgroundWorker1.RunWorkerAsync();
             }
         }
@@ -882,8 +882,8 @@ namespace ApacheLoga
             {
                 ErrorLogBackup = dlg.ErrorLog;
                 tableName = dlg.TableName;
-                begin1 = dlg.Begin;
-                end1 = dlg.End;
+                beginDate = dlg.Begin;
+                endDate = dlg.End;
                 // The delete and overwrite choices go into the BackupTable constructor, and the
                 // table name and date range are passed to the backup call in DoWork.
                 bt = new BackupTable(dlg.DeleteOldRecord, dlg.Overwrite);
@@ -974,8 +974,8 @@ namespace ApacheLoga
                 timer1.Start();
                 StatusLabel = "集計中。しばらくお待ちください。";
                 toolStripProgressBar1.Visible = true;
-                begin1 = dlg.Begin;
-                end1 = dlg.End;
+                beginDate = dlg.Begin;
+                endDate = dlg.End;
                 backgroundWorker1.RunWorkerAsync();
             }
         }
