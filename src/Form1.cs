@@ -40,7 +40,7 @@ namespace ApacheLoga
         public string UserID;
         public string Password;
         //列幅設定
-        Dictionary<string, int> DictCulWidth = new Dictionary<string, int>(9) { {"jst",0},
+        Dictionary<string, int> DictColWidth = new Dictionary<string, int>(9) { {"jst",0},
             {"logdate",1},
             {"hostname",2},
             {"method",3},
@@ -1191,7 +1191,7 @@ namespace ApacheLoga
             {
                 string s = t.Columns[i].ColumnName;
                 int n;
-                if (DictCulWidth.TryGetValue(s, out n))
+                if (DictColWidth.TryGetValue(s, out n))
                 {
                     switch (n)
                     {
