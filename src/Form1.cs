@@ -111,12 +111,12 @@ namespace ApacheLoga
                     //Windows認証の場合は、接続文字列中に"userid="を含まない
                     if (connString.IndexOf("userid=") < 0)
                     {
-                        DbLoginDlg dlg2 = new DbLoginDlg();
+                        DbLoginDlg dlg = new DbLoginDlg();
                         //ダイアログを表示する
                         //CreateConnStringメソッド内でconfigファイルに追加する
-                        if (dlg2.ShowDialog() == DialogResult.OK)
+                        if (dlg.ShowDialog() == DialogResult.OK)
                         {
-                            connString = UtilClass.CreateConnString("localhost", dlg2.UserID, dlg2.Password);
+                            connString = UtilClass.CreateConnString("localhost", dlg.UserID, dlg.Password);
                             Options = new AppOptions();     // 記憶した接続文字列でオプションを読み直す
                             StatusLabel = "ユーザIDとパスワードを記憶しました。";
                         }
@@ -403,14 +403,14 @@ namespace ApacheLoga
                     break;
                 case BackgroundTask.QueryLogInfo:
                     StatusLabel = "クエリー完了";
-                    LogInfoDialog dlg2 = new LogInfoDialog();
-                    dlg2.CountAccessLog = logSummary.CountAccessLog;
-                    dlg2.CountErrorLog = logSummary.CountErrorLog;
-                    dlg2.LastAccessLog = logSummary.LastAccess;
-                    dlg2.LastErrorLog = logSummary.LastError;
-                    dlg2.OldestAccessLog = logSummary.OldestAccess;
-                    dlg2.OldestErrorLog = logSummary.OldestError;
-                    dlg2.ShowDialog();
+                    LogInfoDialog dlg = new LogInfoDialog();
+                    dlg.CountAccessLog = logSummary.CountAccessLog;
+                    dlg.CountErrorLog = logSummary.CountErrorLog;
+                    dlg.LastAccessLog = logSummary.LastAccess;
+                    dlg.LastErrorLog = logSummary.LastError;
+                    dlg.OldestAccessLog = logSummary.OldestAccess;
+                    dlg.OldestErrorLog = logSummary.OldestError;
+                    dlg.ShowDialog();
                     break;
                 case BackgroundTask.QueryToday:
                     StatusLabel = "クエリー完了";
@@ -917,21 +917,21 @@ namespace ApacheLoga
         /// </summary>
         void ExecSQL(string sql)
         {
-            string conn = UtilClass.GetConnString();
-            MySqlConnection myconn = new MySqlConnection(conn);
+            string connString = UtilClass.GetConnString();
+            MySqlConnection conn = new MySqlConnection(connString);
             try
             {
                 MySqlCommand command = new MySqlCommand();
-                command.Connection = myconn;
+                command.Connection = conn;
                 command.CommandText = sql;
-                myconn.Open();
+                conn.Open();
                 int n = command.ExecuteNonQuery();
-                myconn.Close();
+                conn.Close();
                 StatusLabel = "コマンドを実行しました。影響を受けた行数=" + n;
             }
             catch (Exception ex)
             {
-                myconn.Close();
+                conn.Close();
                 StatusLabel = ex.Message;
             }
         }
