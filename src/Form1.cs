@@ -539,7 +539,7 @@ namespace ApacheLoga
                 // Shows the date that BackupTable is working on at this tick.
                 StatusLabel = bt.Current.ToShortDateString() + "を処理中";
             }
-            if (toolStripProgressBar1.Value < 100)
+            if (toolStripProgressBar1.Value < toolStripProgressBar1.Maximum)
             {
                 toolStripProgressBar1.Value += 1;
             }
