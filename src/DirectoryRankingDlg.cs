@@ -63,7 +63,7 @@ namespace ApacheLoga {
 
         // 前の１週間
         private void BtnPrev_Click(object sender, System.EventArgs e) {
-            current = current.AddDays(-7);          // 基準日からA週間前
+            current = current.AddDays(-7);          // 基準日から１週間前
             errorMessage = "";                      // エラーメッセージ初期化
             timer1.Start();
             SetViewStyle(true);
@@ -73,7 +73,7 @@ namespace ApacheLoga {
 
         // 次の１週間
         private void BtnNext_Click(object sender, System.EventArgs e) {
-            current = current.AddDays(7);           // 基準日からA週間先
+            current = current.AddDays(7);           // 基準日から１週間先
             errorMessage = "";                      // エラーメッセージ初期化
             timer1.Start();
             SetViewStyle(true);
